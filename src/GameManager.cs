@@ -33,9 +33,9 @@ public class GameManager : MonoBehaviour
         OnPlayerDeath += PlayerDeath;
         OnRestartPressed += DeleteAllBonusses;
         OnRestartPressed += DeleteAllEnemies;
-        // Restart ends by calling continue handlers, so the game becomes active after clearing the
-        // scene.
-        OnRestartPressed += OnContinuePressed;
+        // Restart ends by invoking the continue event as it stands then, with the screens' handlers
+        // too, so the game becomes active after clearing the scene.
+        OnRestartPressed += InokeOnContinuePressed;
     }
 
     public static GameManager Instance { get => instance; }
