@@ -112,7 +112,7 @@ public class GameTests
         scene.EnemySpawner.Spawn(new Vector2(5f, 0f), scene.EnemyWithSwordsPrefab);
         scene.EnemySpawner.Spawn(new Vector2(-3f, -3f), scene.EnemyPrefab);
         scene.Play(1f);
-        Assert.All(Enemies, enemy => Assert.True(enemy.transform.position.magnitude < 4.1f));
+        Assert.All(Enemies, enemy => Assert.True(Vector3.Distance(enemy.transform.position, PlayerAt) < 4.1f));
         Assert.Equal(1, Logged("Enemy(Clone) animation: GoDown"));
         Assert.Equal(1, Logged("EnemyWithSwords(Clone) animation: GoLeft"));
         Assert.Equal(2, Logged("animation:"));
@@ -126,10 +126,10 @@ public class GameTests
         scene.Play(Moment);
         Sword[] swords = Object.FindObjectsOfType<Sword>();
         Assert.Equal(2, swords.Length);
-        Assert.Equal(0f, (Blade(swords[0]) + Blade(swords[1])).magnitude, 3);
+        Assert.Equal(0f, Vector3.Distance(Blade(swords[0]), Blade(swords[1]) * -1f), 3);
         Vector3 before = Blade(swords[0]);
         scene.Play(0.5f);
-        Assert.Equal(MathF.Sqrt(2f), (Blade(swords[0]) - before).magnitude, 1);
+        Assert.Equal(MathF.Sqrt(2f), Vector3.Distance(Blade(swords[0]), before), 1);
         swords[0].Parent.GetComponent<EnemyHealth>().GetDamage(100f);
         scene.Play(Moment);
         Assert.Single(Enemies);
@@ -148,7 +148,7 @@ public class GameTests
         Sword[] swords = Object.FindObjectsOfType<Sword>();
         Assert.Equal(2, Swords);
         // The older sword turns once more in the step that respaces them.
-        Assert.InRange((Blade(swords[0]) + Blade(swords[1])).magnitude, 0f, 0.1f);
+        Assert.InRange(Vector3.Distance(Blade(swords[0]), Blade(swords[1]) * -1f), 0f, 0.1f);
     }
 
     [Fact]
