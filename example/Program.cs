@@ -16,18 +16,19 @@ while ((line = Console.ReadLine()) != null)
 {
     string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
     float seconds = 0f;
-    bool timed = words.Length > 0 && float.TryParse(words[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
+    bool timed = words.Length > 1 && float.TryParse(words[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds);
+    string button = words.Length == 1 ? words[0] : "";
     if (words.Length == 3 && words[0] == "hold" && timed && words[1].All("wasd".Contains))
         scene.Hold(seconds, words[1].Select(key => Enum.Parse<KeyCode>(key.ToString(), true)).ToArray());
     else if (words.Length == 2 && words[0] == "wait" && timed)
         scene.Play(seconds);
-    else if (line.Trim() == "space")
+    else if (button == "space")
         scene.Hold(Scene.Frame, KeyCode.Space);
-    else if (line.Trim() == "pause")
+    else if (button == "pause")
         scene.Click(scene.GameManager.InvokeOnPausePressed);
-    else if (line.Trim() == "continue")
+    else if (button == "continue")
         scene.Click(scene.GameManager.InokeOnContinuePressed);
-    else if (line.Trim() == "restart")
+    else if (button == "restart")
         scene.Click(scene.GameManager.RestartGame);
     else
     {

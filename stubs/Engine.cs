@@ -284,8 +284,10 @@ namespace UnityEngine
 
         internal static void Wake(IEnumerable<GameObject> objects)
         {
+            if (!loaded)
+                return;
             foreach (GameObject go in objects.ToList())
-                if (loaded && scene.Contains(go) && go.activeInHierarchy)
+                if (scene.Contains(go) && go.activeInHierarchy)
                     foreach (Component component in go.components.ToList())
                         if (!component.awoken)
                         {
