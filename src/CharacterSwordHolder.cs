@@ -14,12 +14,13 @@ public abstract class CharacterSwordHolder : Character
         // Integer division, so 360 / 7 gives 51, not 51.43; calling this with an empty list
         // divides by zero.
         float dif = 360 / swords.Count;
+        float offset = swords[0].transform.rotation.eulerAngles.z;
 
         for (int i = 0; i < swords.Count; i++)
         {
             // Angles are spaced by dif from the first sword, so three swords sit at 0, 120 and 240
             // plus the offset.
-            swords[i].transform.rotation = Quaternion.Euler(0f, 0f, swords[0].transform.rotation.z + i * dif);
+            swords[i].transform.rotation = Quaternion.Euler(0f, 0f, offset + i * dif);
         }
     }
 

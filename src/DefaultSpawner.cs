@@ -28,8 +28,7 @@ public abstract class DefaultSpawner : MonoBehaviour,ISpawner
         float x = Random.Range(spawnArea.bounds.min.x, spawnArea.bounds.max.x);
         float y = Random.Range(spawnArea.bounds.min.y, spawnArea.bounds.max.y);
 
-        // The area's world bounds are offset again by the spawner's own position.
-        return new Vector3(x, y) + transform.position;
+        return new Vector3(x, y);
 
     }
 }

@@ -30,8 +30,9 @@ public class EnemyHealth : CharacterHealth
         }
         else
         {
-            // Zeroes the bar without a null check, unlike UpdateHealthBar.
-            healthbar.fillAmount = 0f;
+            // Zeroes the bar where there is one, like UpdateHealthBar.
+            if (healthbar != null)
+                healthbar.fillAmount = 0f;
 
             Destroy(gameObject);
         }

@@ -34,7 +34,9 @@ public class PlayerSwordHolder : CharacterSwordHolder
             if (col.gameObject.GetComponent<NewSwordApplier>())
             {
                 col.gameObject.GetComponent<NewSwordApplier>().ShowPuziriki();
-                // The bonus is destroyed at once so it cannot be picked up again.
+                // The bonus is switched off at once, before it is destroyed, so it cannot be picked up
+                // again.
+                col.gameObject.SetActive(false);
                 Destroy(col.gameObject);
                 playerAudio.RunPoopSound();
                 newSwordCollect.Play();

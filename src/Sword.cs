@@ -84,7 +84,7 @@ public class Sword : MonoBehaviour
     }
     void StartEffect()
     {
-        Instantiate(collisionEffect, effectPoint.position, Quaternion.identity);
-        collisionEffect.Play();
+        ParticleSystem effect = Instantiate(collisionEffect, effectPoint.position, Quaternion.identity);
+        effect.Play();
     }
 }

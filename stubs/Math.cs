@@ -52,8 +52,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        internal float x, y, w;
-        public float z;
+        internal float x, y, z, w;
 
         private Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
@@ -81,6 +80,14 @@ namespace UnityEngine
             float norm = MathF.Sqrt(axis.x * axis.x + axis.y * axis.y + axis.z * axis.z + (1f + dot) * (1f + dot));
             return new Quaternion(axis.x / norm, axis.y / norm, axis.z / norm, (1f + dot) / norm);
         }
+
+        /// <summary>The angles that Euler takes, each in degrees from 0 to 360.</summary>
+        public Vector3 eulerAngles => new Vector3(
+            Degrees(MathF.Asin(Math.Clamp(2f * (w * x - y * z), -1f, 1f))),
+            Degrees(MathF.Atan2(2f * (w * y + x * z), 1f - 2f * (x * x + y * y))),
+            Degrees(MathF.Atan2(2f * (w * z + x * y), 1f - 2f * (x * x + z * z))));
+
+        private static float Degrees(float radians) => (radians * 180f / MathF.PI % 360f + 360f) % 360f;
 
         internal Quaternion Inverse => new Quaternion(-x, -y, -z, w);
 

@@ -87,6 +87,8 @@ public class GameTests
     [Fact]
     public void AnEnemyAppearsEveryMaxTimerAwayFromThePlayer()
     {
+        // The area's bounds are the world's, wherever the spawner stands.
+        scene.EnemySpawner.transform.position = new Vector3(30f, 0f);
         scene.Play(4.9f);
         Assert.Empty(Enemies);
         scene.Play(0.2f);
@@ -162,6 +164,11 @@ public class GameTests
         Assert.Single(Object.FindObjectsOfType<ParticleSystem>(), effect => effect.name == "Hit(Clone)");
         Assert.Equal(1, Logged("sound: slice at volume 0.6"));
         scene.Play(1.2f);
+        Assert.Empty(Enemies);
+        // An enemy with no bar is gone at 0 as well.
+        scene.EnemySpawner.Spawn(new Vector2(0f, 2f), scene.EnemyPrefab);
+        Scene.Set(Assert.Single(Enemies).GetComponent<EnemyHealth>(), "healthbar", null);
+        scene.Play(3f);
         Assert.Empty(Enemies);
     }
 
