@@ -41,7 +41,7 @@ public class EnemySpawner : DefaultSpawner
     }
     private void Awake()
     {
-        OnTimerReset += OnTimerReset_BonusSpawner;
+        OnTimerReset += OnTimerReset_EnemySpawner;
     }
 
     private void Start()
@@ -50,7 +50,7 @@ public class EnemySpawner : DefaultSpawner
         player = FindFirstObjectByType<Player>();
     }
 
-    private void OnTimerReset_BonusSpawner()
+    private void OnTimerReset_EnemySpawner()
     {
         Vector2 spawnPoint = GenerateSpawnPoint(spawnArea);
 
