@@ -28,7 +28,7 @@ public abstract class DefaultSpawner : MonoBehaviour,ISpawner
         float x = Random.Range(spawnArea.bounds.min.x, spawnArea.bounds.max.x);
         float y = Random.Range(spawnArea.bounds.min.y, spawnArea.bounds.max.y);
 
-        return new Vector3(x, y);
+        return new Vector2(x, y);
 
     }
 }
